@@ -198,14 +198,11 @@ public class Spawn_manager : MonoBehaviour
 
         // The digits are spaced out, so a score of 120 is shown as "1  2  0  ".
         string d = highscore.ToString();
-        int l = d.Length;
-
-        int id =0;
 
         hh.text="H i g h   S c o r e   -   ";
-        for(; id<l;id++)
+        for(int i=0; i<d.Length;i++)
         {
-            hh.text += d[id].ToString();
+            hh.text += d[i].ToString();
             hh.text +="  ";
         }
     }
