@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class applebomb : MonoBehaviour
 {
-    Animator ami;
+    Animator animator;
 
     float score;
     // Start is called before the first frame update
@@ -19,8 +19,8 @@ public class applebomb : MonoBehaviour
     {
         if(gameObject.tag=="bomb")
         {
-            // Only bombs fetch an Animator. For other tags ami stays null.
-            ami = GetComponent<Animator>();
+            // Only bombs fetch an Animator. For other tags animator stays null.
+            animator = GetComponent<Animator>();
         }
         
         // Spawns at a random x across the playfield, above the top edge at y 7.4.
@@ -49,7 +49,7 @@ public class applebomb : MonoBehaviour
             }
             if(this.gameObject.tag=="bomb")
             {
-                ami.SetTrigger("blast");
+                animator.SetTrigger("blast");
                 // Marks that the bomb hit the player, so on reaching the base it grows and plays
                 // the explosion instead of being removed.
                 blast= true;
