@@ -22,7 +22,7 @@ public class eglmain : MonoBehaviour
         if(id==0)
         {
             // Only one instance types, so two birds never write into the same text.
-            StartCoroutine(dep());
+            StartCoroutine(typecredit());
         }
     }
 
@@ -58,7 +58,7 @@ public class eglmain : MonoBehaviour
     /// <summary>
     /// Types the credit line one character at a time, 0.1 seconds apart.
     /// </summary>
-    IEnumerator dep()
+    IEnumerator typecredit()
     {
         dev.text = "D";
         yield return new WaitForSeconds(time);
